@@ -1,0 +1,8 @@
+using LorsaFen.App.Helpers;
+
+namespace LorsaFen.App
+{
+    public partial class AccessError : CmsPage
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace LorsaFen.App.Admin
+{
+    public partial class Feedback
+    {
+        protected global::LorsaFen.App.Controls.LeftNavigation leftNavigationEdit;
+        protected global::System.Web.UI.WebControls.Repeater rptFeedback;
+    }
+}

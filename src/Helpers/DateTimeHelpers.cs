@@ -1,0 +1,15 @@
+using System;
+
+namespace LorsaFen.App.Helpers {
+    public static class DateTimeHelpers {
+        public static DateTime ConvertFromUnixTimestamp(int timestamp) {
+            var origin = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return origin.AddSeconds(timestamp).ToLocalTime();
+        }
+
+        public static int ConvertToUnixTimestamp(DateTime date) {
+            var origin = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return Convert.ToInt32(Math.Floor((date.ToUniversalTime() - origin).TotalSeconds));
+        }
+    }
+}

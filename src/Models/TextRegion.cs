@@ -1,0 +1,9 @@
+namespace LorsaFen.App.Models
+{
+    public class TextRegion
+    {
+        public virtual int TextRegionId { get; set; }
+        public virtual PageLayout PageLayout { get; set; }
+        public virtual string Name { get; set; }
+    }
+}
