@@ -1,5 +1,7 @@
 using System;
 using System.Security.Principal;
+using System.Threading;
+using System.Threading.Tasks;
 using NHibernate.Event;
 using System.Web;
 using LorsaFen.App.Models;
@@ -57,6 +59,16 @@ namespace LorsaFen.App.Helpers
             item.UpdatedBy = user;
 
             return false;
+        }
+
+        public Task<bool> OnPreUpdateAsync(PreUpdateEvent @event, CancellationToken cancellationToken)
+        {
+            return Task.FromResult(OnPreUpdate(@event));
+        }
+
+        public Task<bool> OnPreInsertAsync(PreInsertEvent @event, CancellationToken cancellationToken)
+        {
+            return Task.FromResult(OnPreInsert(@event));
         }
 
         private void Set(NHibernate.Persister.Entity.IEntityPersister persister, object[] state, string propertyName, object value)

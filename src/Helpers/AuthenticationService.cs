@@ -19,7 +19,15 @@ namespace LorsaFen.App.Helpers
         /// <remarks/>
         public AuthenticationService()
         {
-            this.Url = "https://webapi.corpnet.example/Infra_AuthenticationService";
+            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["AuthenticationServiceUrl"];
+            if ((urlSetting != null))
+            {
+                this.Url = urlSetting;
+            }
+            else
+            {
+                this.Url = "https://webapi.corpnet.example/Infra_AuthenticationService";
+            }
         }
 
         /// <remarks/>

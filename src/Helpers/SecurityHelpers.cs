@@ -10,7 +10,7 @@ using NHibernate.Linq;
 
 namespace LorsaFen.App.Helpers
 {
-    public class SecurityHelpers
+    public static class SecurityHelpers
     {
         /// <summary>
         /// Logs in the user using the provided web session and database session.
@@ -47,7 +47,7 @@ namespace LorsaFen.App.Helpers
         /// </summary>
         /// <param name="webSession">The web session that will be used to remove
         /// user information.</param>
-        public static void LogoutUser(HttpSessionState webSession)
+        public static void LogoutUser(this HttpSessionState webSession)
         {
             webSession.Remove("CurrentUser");
         }
@@ -58,12 +58,12 @@ namespace LorsaFen.App.Helpers
         /// <param name="webSession">The web session that will be used to retreive
         /// user information.</param>
         /// <returns>The logged in user.</returns>
-        public static User GetLoggedInUser(HttpSessionState webSession)
+        public static User GetLoggedInUser(this HttpSessionState webSession)
         {
             return webSession["CurrentUser"] as User;
         }
 
-        public static bool IsLoggedInUser(HttpSessionState webSession)
+        public static bool IsLoggedInUser(this HttpSessionState webSession)
         {
             if (webSession["CurrentUser"] != null)
                 return true;

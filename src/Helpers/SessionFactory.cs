@@ -7,6 +7,7 @@ using FluentNHibernate.Cfg.Db;
 using NHibernate;
 using NHibernate.Cfg;
 using System.Runtime.Serialization.Formatters.Binary;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace LorsaFen.App.Helpers
 {
@@ -43,7 +44,10 @@ namespace LorsaFen.App.Helpers
             
             if (cfg == null)
             {
-                var db = MsSqlConfiguration.MsSql2005.ConnectionString(c => c.FromConnectionStringWithKey("LorsaFenDb"));
+                IPersistenceConfigurer db = MsSqlConfiguration.MsSql2005.ConnectionString(c => c.FromConnectionStringWithKey("LorsaFenDb"));
+                // PostgreSQL stands in for SQL Server where the connection string names the Npgsql provider.
+                if (ConfigurationManager.ConnectionStrings["LorsaFenDb"].ProviderName == "Npgsql")
+                    db = PostgreSQLConfiguration.PostgreSQL82.ConnectionString(c => c.FromConnectionStringWithKey("LorsaFenDb"));
 
                 cfg = Fluently.Configure()
                     .Database(db)

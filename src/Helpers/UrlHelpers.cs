@@ -3,9 +3,9 @@ using LorsaFen.App.Models;
 
 namespace LorsaFen.App.Helpers
 {
-    public class UrlHelpers
+    public static class UrlHelpers
     {
-        public static string GetWebRoot(HttpRequest request)
+        public static string GetWebRoot(this HttpRequest request)
         {
             return request.ApplicationPath.TrimEnd('/');
         }
