@@ -47,10 +47,10 @@ namespace LorsaFen.App.Controls
                 divider.Visible = false;
                 caption.Visible = false;
 
-                // Without a page image, the link target is still taken from the
-                // SUPPORT_WELVIRIO_URL setting.
+                // Without a page image, the support link is shown in its place, its target taken
+                // from the SUPPORT_WELVIRIO_URL setting.
                 supportWelvirio.NavigateUrl = SiteSettings["SUPPORT_WELVIRIO_URL"].Text;
-                supportWelvirio.Visible = false;
+                supportWelvirio.Visible = true;
 
             }
            

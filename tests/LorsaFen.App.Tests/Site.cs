@@ -27,6 +27,7 @@ namespace LorsaFen.App.Tests
 
         public string Html { get; private set; }
         public Uri Url { get; private set; }
+        public string ContentType { get; private set; }
 
         public string Get(string path)
         {
@@ -89,6 +90,7 @@ namespace LorsaFen.App.Tests
             var response = client.Send(request);
             Html = response.Content.ReadAsStringAsync().Result;
             Url = response.RequestMessage.RequestUri;
+            ContentType = response.Content.Headers.ContentType?.MediaType;
             Assert.True(response.IsSuccessStatusCode, $"{(int)response.StatusCode} at {Url}: {Html}");
             return Html;
         }
