@@ -34,7 +34,8 @@ trap 'exit 0' INT TERM
 
 dotnet "$root/stubs/SignInService/bin/Debug/net10.0/SignInService.dll" > "$run/signin.log" 2>&1 &
 pids+=($!)
-(cd "$root/src" && exec fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9000) > "$run/fastcgi.log" 2>&1 &
+# Mono reads "/path" as an absolute file URI unless told to parse it as .NET on Windows does.
+(cd "$root/src" && MONO_URI_DOTNETRELATIVEORABSOLUTE=true exec fastcgi-mono-server4 /applications=/:"$root/src" /socket=tcp:127.0.0.1:9000) > "$run/fastcgi.log" 2>&1 &
 pids+=($!)
 mkdir -p "$run/nginx"
 sed -e "s|@RUN@|$run/nginx|g" -e "s|@ROOT@|$root/src|g" "$root/scripts/nginx.conf" > "$run/nginx/nginx.conf"
