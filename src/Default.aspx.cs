@@ -320,6 +320,7 @@ namespace LorsaFen.App
 					DbSession.Save(_currentPage);
 
 					version.Node = _currentPage;
+					_currentPage.Versions.Add(version);
 					DbSession.Save(version);
 
 					var texts = ctl.SaveTextFragments(pageLayout.TextRegions.ToList());
@@ -353,6 +354,7 @@ namespace LorsaFen.App
 					DbSession.Save(_currentPage);
 
 					version.Node = _currentPage;
+					_currentPage.Versions.Add(version);
 					DbSession.Save(version);
 
 					var texts = ctl.SaveTextFragments(pageLayout.TextRegions.ToList());

@@ -88,13 +88,13 @@ namespace LorsaFen.App.Models
     public virtual IList<Node> Children { get; set; }
 
     /// <summary>
-    /// Children starts empty so new pages can be added to without a null check; Versions gets no
-    /// such default.
+    /// Children and Versions start empty so new pages can be added to without a null check.
     /// </summary>
     public PageNode()
       : base()
     {
       Children = new List<Node>();
+      Versions = new List<PageVersion>();
     }
   }
 }

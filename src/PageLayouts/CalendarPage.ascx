@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="false" Inherits="LorsaFen.App.PageLayouts.CalendarPage" %>
+<%@ Control Language="C#" AutoEventWireup="false" EnableViewState="false" Inherits="LorsaFen.App.PageLayouts.CalendarPage" %>
 <%@ Register TagPrefix="cms" TagName="PagePublishingControls" Src="~/Controls/PagePublishingControls.ascx" %>
 <%@ Register TagPrefix="cms" TagName="PageProtectionControls" Src="~/Controls/PageProtectionControls.ascx" %>
 <%@ Register TagPrefix="cms" TagName="LeftNavigation" Src="~/Controls/LeftNavigation.ascx" %>
@@ -24,6 +24,6 @@
     <p>Live: <asp:DropDownList ID="ddlLive" runat="server"><asp:ListItem>Yes</asp:ListItem><asp:ListItem>No</asp:ListItem></asp:DropDownList></p>
     <p>Image: <asp:TextBox ID="tbImageUrl" runat="server" /></p>
     <p>Caption: <asp:TextBox ID="tbCaption" runat="server" /></p>
-    <asp:Button ID="btnSavePage" runat="server" Text="Save" OnClick="btnSave_Click" />
-    <asp:Button ID="btnPublish" runat="server" Text="Publish" OnClick="btnPublish_Click" />
+    <asp:Button ID="btnSavePage" runat="server" Text="Save" UseSubmitBehavior="false" OnClick="btnSave_Click" />
+    <asp:Button ID="btnPublish" runat="server" Text="Publish" UseSubmitBehavior="false" OnClick="btnPublish_Click" />
 </asp:Panel>

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="false" Inherits="LorsaFen.App.PageLayouts.OneColumn" %>
+<%@ Control Language="C#" AutoEventWireup="false" EnableViewState="false" Inherits="LorsaFen.App.PageLayouts.OneColumn" %>
 <%@ Register TagPrefix="cms" TagName="PagePublishingControls" Src="~/Controls/PagePublishingControls.ascx" %>
 <%@ Register TagPrefix="cms" TagName="PageProtectionControls" Src="~/Controls/PageProtectionControls.ascx" %>
 <asp:Panel ID="pnlView" runat="server">
@@ -16,6 +16,6 @@
     <p>Show in navigation: <asp:DropDownList ID="ddlShowInNav" runat="server"><asp:ListItem>Yes</asp:ListItem><asp:ListItem>No</asp:ListItem></asp:DropDownList></p>
     <p>Live: <asp:DropDownList ID="ddlLive" runat="server"><asp:ListItem>Yes</asp:ListItem><asp:ListItem>No</asp:ListItem></asp:DropDownList></p>
     <p>Body text: <asp:TextBox ID="tbBodyText" runat="server" TextMode="MultiLine" /></p>
-    <asp:Button ID="btnSavePage" runat="server" Text="Save" OnClick="btnSave_Click" />
-    <asp:Button ID="btnPublish" runat="server" Text="Publish" OnClick="btnPublish_Click" />
+    <asp:Button ID="btnSavePage" runat="server" Text="Save" UseSubmitBehavior="false" OnClick="btnSave_Click" />
+    <asp:Button ID="btnPublish" runat="server" Text="Publish" UseSubmitBehavior="false" OnClick="btnPublish_Click" />
 </asp:Panel>

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="false" Inherits="LorsaFen.App.PageLayouts.OneColumnWithMenu" %>
+<%@ Control Language="C#" AutoEventWireup="false" EnableViewState="false" Inherits="LorsaFen.App.PageLayouts.OneColumnWithMenu" %>
 <%@ Register TagPrefix="cms" TagName="PagePublishingControls" Src="~/Controls/PagePublishingControls.ascx" %>
 <%@ Register TagPrefix="cms" TagName="PageProtectionControls" Src="~/Controls/PageProtectionControls.ascx" %>
 <%@ Register TagPrefix="cms" TagName="LeftNavigation" Src="~/Controls/LeftNavigation.ascx" %>
@@ -24,6 +24,6 @@
     <p>Body text: <asp:TextBox ID="tbBodyText" runat="server" TextMode="MultiLine" /></p>
     <p>Image: <asp:TextBox ID="tbImageUrl" runat="server" /></p>
     <p>Caption: <asp:TextBox ID="tbCaption" runat="server" /></p>
-    <asp:Button ID="btnSavePage" runat="server" Text="Save" OnClick="btnSave_Click" />
-    <asp:Button ID="btnPublish" runat="server" Text="Publish" OnClick="btnPublish_Click" />
+    <asp:Button ID="btnSavePage" runat="server" Text="Save" UseSubmitBehavior="false" OnClick="btnSave_Click" />
+    <asp:Button ID="btnPublish" runat="server" Text="Publish" UseSubmitBehavior="false" OnClick="btnPublish_Click" />
 </asp:Panel>

@@ -51,7 +51,7 @@ namespace LorsaFen.App.Tests
             {
                 var attributes = Attributes(input.Value);
                 var type = attributes.GetValueOrDefault("type", "text");
-                if (!attributes.ContainsKey("name") || type == "submit" || (type == "checkbox" && !attributes.ContainsKey("checked")))
+                if (!attributes.ContainsKey("name") || type == "submit" || type == "button" || (type == "checkbox" && !attributes.ContainsKey("checked")))
                     continue;
                 fields[attributes["name"]] = attributes.GetValueOrDefault("value", "");
             }
@@ -68,9 +68,13 @@ namespace LorsaFen.App.Tests
                 fields[Name(fields, value.Key)] = value.Value;
             if (button != null)
             {
-                var submit = Regex.Matches(Html, "<input[^>]*type=\"submit\"[^>]*>").Select(m => Attributes(m.Value))
+                // A button without submit behaviour posts back through __doPostBack with its name as the event target.
+                var clicked = Regex.Matches(Html, "<input[^>]*type=\"(submit|button)\"[^>]*>").Select(m => Attributes(m.Value))
                     .First(a => a["name"].EndsWith("$" + button));
-                fields[submit["name"]] = submit["value"];
+                if (clicked["type"] == "button")
+                    eventTarget = clicked["name"];
+                else
+                    fields[clicked["name"]] = clicked["value"];
             }
             if (eventTarget != null)
                 fields["__EVENTTARGET"] = eventTarget.Contains("$") ? eventTarget : Name(fields, eventTarget);
@@ -91,7 +95,8 @@ namespace LorsaFen.App.Tests
             Html = response.Content.ReadAsStringAsync().Result;
             Url = response.RequestMessage.RequestUri;
             ContentType = response.Content.Headers.ContentType?.MediaType;
-            Assert.True(response.IsSuccessStatusCode, $"{(int)response.StatusCode} at {Url}: {Html}");
+            Assert.True(response.IsSuccessStatusCode, $"{(int)response.StatusCode} at {Url}: " +
+                Regex.Replace(Html, "<style.*?</style>|<[^>]+>|\\s+(?=\\s)", "", RegexOptions.Singleline));
             return Html;
         }
 
