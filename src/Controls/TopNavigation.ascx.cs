@@ -68,12 +68,12 @@ namespace LorsaFen.App.Controls
 
     protected string GetNodeUrl(object node)
     {
-      // The friendly URL is used when present; otherwise the link falls back to the node_id query
-      // string.
+      // The friendly URL is used when present; otherwise a page falls back to the node_id query
+      // string and a link to its URL.
       if ((node as Node).FriendlyUrl.IsNotNullOrEmpty())
         return UrlHelpers.GetWebRoot(Request) + "/" + (node as Node).FriendlyUrl;
       else
-        return UrlHelpers.GetWebRoot(Request) + "/Default.aspx?node_id=" + (node as Node).NodeId;
+        return UrlHelpers.GetViewNodeUrl(Request, node as Node);
     }
 
     protected IEnumerable<Node> GetVisibleChildren(object parentNode)

@@ -27,6 +27,7 @@ namespace LorsaFen.App.Admin.SiteLinks
 				link.Url = tbUrl.Text;
 				link.Target = "_self";
 				link.ShowInNav = true;
+				link.Live = true;
 				link.Active = true;
 				link.Position = parent.Children.MaxOrDefault(x => x.Position, 0) + 1;
 				DbSession.Save(link);
