@@ -17,7 +17,7 @@ namespace LorsaFen.App.Admin
             // shows current rows.
             rptFeedback.DataSource =
                 DbSession.CreateCriteria<FeedbackItem>()
-                         .Add(Restrictions.Eq("Active", true))
+                         .Add(Restrictions.Eq("IsActive", true))
                          .List<FeedbackItem>()
                          .ToList();
             rptFeedback.DataBind();
@@ -44,7 +44,7 @@ namespace LorsaFen.App.Admin
             // response.
             rptFeedback.DataSource =
                 DbSession.CreateCriteria<FeedbackItem>()
-                         .Add(Restrictions.Eq("Active", true))
+                         .Add(Restrictions.Eq("IsActive", true))
                          .List<FeedbackItem>()
                          .ToList();
             rptFeedback.DataBind();

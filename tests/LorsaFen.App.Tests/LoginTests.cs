@@ -65,6 +65,17 @@ namespace LorsaFen.App.Tests
         }
 
         [Fact]
+        public void AdminPagesSendLoggedOutVisitorToAccessError()
+        {
+            var site = new Site();
+            foreach (var page in new[] { "/Admin/SiteSettings.aspx", "/Admin/TemplateAndStyles.aspx", "/Admin/Feedback.aspx", "/Admin/Move.aspx", "/Admin/SiteLinks/New.aspx?parent_id=1" })
+            {
+                site.Get(page);
+                Assert.Equal("/AccessError.aspx", site.Url.AbsolutePath);
+            }
+        }
+
+        [Fact]
         public void RedirectToAnotherHostIsNotFollowed()
         {
             var site = new Site();

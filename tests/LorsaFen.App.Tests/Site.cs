@@ -47,7 +47,7 @@ namespace LorsaFen.App.Tests
         {
             var form = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"");
             var fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Html, "<input[^>]*>"))
+            foreach (Match input in Regex.Matches(Html, "<input(?:[^>\"]|\"[^\"]*\")*>"))
             {
                 var attributes = Attributes(input.Value);
                 var type = attributes.GetValueOrDefault("type", "text");

@@ -16,7 +16,7 @@ namespace LorsaFen.App.Tests
             Assert.Contains("<p>News and events.</p>", html);
             Assert.Contains("FIND A RESEARCHER", html);
             Assert.Contains("id=\"top-navigation\"", html);
-            Assert.Contains("<div id=\"footer\">LorsaFen</div>", html);
+            Assert.Contains("<div id=\"footer\">" + Db.Scalar("select text from cms_sitesettings where settingkey = 'FOOTER_CONTENT'") + "</div>", html);
             Assert.Contains("href=\"/Public/Css/Custom.asmx\"", html);
             Assert.Contains("<h1>Welcome to LorsaFen</h1>", site.Get("/Default.aspx"));
         }
