@@ -28,12 +28,9 @@ namespace LorsaFen.App.Api.CalendarEvents
 
             var events = new List<CalendarEventDto>();
 
-            // Matches events that start or end inside the range. An event that starts before the
-            // range and ends after it matches neither test and is left out.
+            // Matches events that overlap the range: they start before it ends and end after it starts.
             var dbEvents = DbSession.CreateCriteria<Models.CalendarEvent>()
-                .Add(
-                    (Restrictions.Ge("FromDateTime", start) && Restrictions.Le("FromDateTime", end)) ||
-                    (Restrictions.Ge("ToDateTime", start) && Restrictions.Le("ToDateTime", end)))
+                .Add(Restrictions.Le("FromDateTime", end) && Restrictions.Ge("ToDateTime", start))
                 .List<Models.CalendarEvent>();
 
             foreach (var dbEvent in dbEvents)

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="LorsaFen.App.Api.CalendarEvents.Delete" %>

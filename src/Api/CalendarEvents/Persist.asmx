@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="LorsaFen.App.Api.CalendarEvents.Persist" %>
