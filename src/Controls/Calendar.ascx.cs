@@ -18,8 +18,11 @@ namespace LorsaFen.App.Controls
 
         protected override void OnInit(EventArgs e)
         {
-            int? nodeId = Request.QueryString["node_id"].ToNullableInt();
-            var node = DbSession.Get<Models.Node>(nodeId);
+            // A page being added has no node, so no calendar yet; otherwise the page's own node,
+            // whether it was reached by node_id or by its friendly URL.
+            if (CmsPage.PageMode == ContentPageMode.Add) return;
+            var node = CmsPage.CurrentNode;
+            int? nodeId = node.NodeId;
 
             var cal = DbSession.CreateCriteria<Models.Calendar>()
                 .Add(Restrictions.Eq("Node.NodeId", nodeId))

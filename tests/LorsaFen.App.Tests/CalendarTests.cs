@@ -44,8 +44,12 @@ namespace LorsaFen.App.Tests
         [Fact]
         public void CalendarPageAddsChangesAndDeletesEvents()
         {
-            var page = Db.Page(1, "Calendar Page", "Events " + key);
-            var html = new Site().Get("/Default.aspx?node_id=" + page);
+            editor.Get("/Default.aspx?page_mode=add&parent_id=1");
+            var layout = Db.Scalar("select pagelayoutid from cms_pagelayouts where name = 'Calendar Page'").ToString();
+            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", layout } }, "ddlPageLayout");
+            editor.PostBack("btnPublish", new Dictionary<string, string> { { "tbTitle", "Events " + key }, { "tbFriendlyUrl", "events-" + key } });
+            var page = (int)Db.Scalar("select nodeid from cms_nodes where title = $1", "Events " + key);
+            var html = new Site().Get("/events-" + key);
             editor.Get("/Default.aspx?node_id=" + page);
             Assert.Equal(1L, Db.Scalar("select count(*) from cms_calendars where nodeid = $1 and title = $2", page, "Events " + key));
             var calendar = (int)Db.Scalar("select calendarid from cms_calendars where nodeid = $1", page);
