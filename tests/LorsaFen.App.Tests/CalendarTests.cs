@@ -45,8 +45,7 @@ namespace LorsaFen.App.Tests
         public void CalendarPageAddsChangesAndDeletesEvents()
         {
             editor.Get("/Default.aspx?page_mode=add&parent_id=1");
-            var layout = Db.Scalar("select pagelayoutid from cms_pagelayouts where name = 'Calendar Page'").ToString();
-            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", layout } }, "ddlPageLayout");
+            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", Db.LayoutId("Calendar Page") } }, "ddlPageLayout");
             editor.PostBack("btnPublish", new Dictionary<string, string> { { "tbTitle", "Events " + key }, { "tbFriendlyUrl", "events-" + key } });
             var page = (int)Db.Scalar("select nodeid from cms_nodes where title = $1", "Events " + key);
             var html = new Site().Get("/events-" + key);

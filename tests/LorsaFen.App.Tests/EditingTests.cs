@@ -14,16 +14,11 @@ namespace LorsaFen.App.Tests
             editor.LogIn();
         }
 
-        private static string LayoutId(string name)
-        {
-            return Db.Scalar("select pagelayoutid from cms_pagelayouts where name = $1", name).ToString();
-        }
-
         /// <summary>Adds a Two Column With Menu page under the parent through the editor and publishes it.</summary>
         private int AddTwoColumnPage(int parent, string button = "btnPublish")
         {
             editor.Get("/Default.aspx?page_mode=add&parent_id=" + parent);
-            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", LayoutId("Two Column With Menu") } }, "ddlPageLayout");
+            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", Db.LayoutId("Two Column With Menu") } }, "ddlPageLayout");
             editor.PostBack(button, new Dictionary<string, string>
             {
                 { "tbTitle", "Added " + key }, { "tbSubtitle", "Sub " + key }, { "tbFriendlyUrl", "added-" + key },
@@ -35,7 +30,7 @@ namespace LorsaFen.App.Tests
         private void Edit(int page, string button, string layout, string field, string text)
         {
             editor.Get("/Default.aspx?page_mode=edit&node_id=" + page);
-            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", LayoutId(layout) } }, "ddlPageLayout");
+            editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", Db.LayoutId(layout) } }, "ddlPageLayout");
             Assert.Contains("value=\"Added " + key + "\"", editor.Html);
             editor.PostBack(button, new Dictionary<string, string> { { field, text } });
         }

@@ -132,6 +132,12 @@ namespace LorsaFen.App.Tests
             }
         }
 
+        /// <summary>The id of the named page layout, as the layout dropdown posts it.</summary>
+        public static string LayoutId(string name)
+        {
+            return Scalar("select pagelayoutid from cms_pagelayouts where name = $1", name).ToString();
+        }
+
         /// <summary>
         /// A live, published page under the parent in the named layout, with one text for each of
         /// the layout's regions ("Region: text"); returns its node id.
