@@ -154,6 +154,7 @@ namespace LorsaFen.App
 						((Control)ctl).ID = id;
 						ctl.PageMode = mode;
 						ctl.AvailablePageLayouts = availablePageLayouts;
+						ctl.SelectedPageLayout = pageLayout;
 
 						ctl.OnPageLayoutChanged += ddlPageLayout_SelectedIndexChanged;
 						ctl.OnSave += btnSave_Click;

@@ -32,6 +32,7 @@ namespace LorsaFen.App.Tests
             editor.Get("/Default.aspx?page_mode=edit&node_id=" + page);
             editor.PostBack(null, new Dictionary<string, string> { { "ddlPageLayout", Db.LayoutId(layout) } }, "ddlPageLayout");
             Assert.Contains("value=\"Added " + key + "\"", editor.Html);
+            Assert.Equal(layout != "Homepage", editor.Html.Contains("tbImageUrl")); // the chosen layout's editor, Homepage's has no image
             editor.PostBack(button, new Dictionary<string, string> { { field, text } });
         }
 
