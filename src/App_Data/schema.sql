@@ -1,5 +1,8 @@
 -- Schema and seed of the site's database, for PostgreSQL (standing in for SQL Server 2005).
 -- Names are unquoted, so NHibernate's Cms_Nodes, SettingKey, ... fold to lower case and match.
+-- The columns that the search reads with LIKE are citext, so it ignores case as on SQL Server.
+
+create extension if not exists citext;
 
 create table cms_users (
   userid serial primary key,
@@ -38,7 +41,7 @@ create table cms_nodes (
   nodetype varchar(50) not null,
   parentnodeid int references cms_nodes,
   name varchar(200),
-  title varchar(500),
+  title citext,
   friendlyurl varchar(200),
   showinnav boolean not null default true,
   protected boolean not null default false,
@@ -49,7 +52,7 @@ create table cms_nodes (
   createdbyuserid int references cms_users,
   updatedat timestamp not null default now(),
   updatedbyuserid int references cms_users,
-  subtitle varchar(500),
+  subtitle citext,
   imageurl varchar(500),
   imagecaption varchar(500),
   defaultpagenodeid int references cms_nodes,
@@ -76,7 +79,7 @@ create table cms_textfragments (
   textfragmentid serial primary key,
   pageversionid int references cms_pageversions,
   textregionid int references cms_textregions,
-  text text
+  text citext
 );
 
 create table cms_calendars (
@@ -120,11 +123,11 @@ create table cms_infobannerfragments (
 
 create table gm_grants (
   grantid serial primary key,
-  name varchar(500),
+  name citext,
   applicationstartdate timestamp,
   applicationenddate timestamp,
   showdates boolean not null default false,
-  description text,
+  description citext,
   createdat timestamp not null default now(),
   createdbyuserid int references cms_users,
   updatedat timestamp not null default now(),

@@ -21,10 +21,10 @@ namespace LorsaFen.App.Tests
             var visitor = new Site();
 
             visitor.Get("/");
-            visitor.PostBack("btnSearch", new Dictionary<string, string> { { "tbSearch", key } });
+            visitor.PostBack("btnSearch", new Dictionary<string, string> { { "tbSearch", key.ToUpper() } });
 
-            Assert.Equal("/SearchResults.aspx?query=" + key, visitor.Url.PathAndQuery);
-            Assert.Contains("Your search for '" + key + "' returned 2 result(s).", visitor.Html);
+            Assert.Equal("/SearchResults.aspx?query=" + key.ToUpper(), visitor.Url.PathAndQuery);
+            Assert.Contains("Your search for '" + key.ToUpper() + "' returned 2 result(s).", visitor.Html);
             Assert.Contains("<a href=\"/Default.aspx?node_id=" + page + "\">Found page</a><p>About " + key + " work</p>", visitor.Html);
             Assert.Contains("<a href=\"/GrantManager/Default.aspx?grantId=" + grant + "\">Grant " + key + "</a><p>Funding for research</p>", visitor.Html);
             Assert.DoesNotContain("Unpublished page", visitor.Html);
