@@ -61,7 +61,8 @@ namespace LorsaFen.App
 
 				ctl.Title = _currentPage.Title;
 				ctl.Subtitle = _currentPage.Subtitle;
-				ctl.LoadTextFragments(VisibleVersion().TextFragments.ToList());
+				// A page saved live but never published has no version for visitors, so no texts.
+				if (VisibleVersion() != null) ctl.LoadTextFragments(VisibleVersion().TextFragments.ToList());
 
 				phPageLayoutControlView.Controls.Add(ctl as Control);
 			}

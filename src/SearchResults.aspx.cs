@@ -53,7 +53,7 @@ namespace LorsaFen.App
         protected string ResultTitle(object item)
         {
           if (item is PageNode)
-            return (item as PageNode).Title;
+            return System.Web.HttpUtility.HtmlEncode((item as PageNode).Title);
           else if (item is Grant)
             return (item as Grant).Name;
 

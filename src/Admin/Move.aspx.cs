@@ -58,7 +58,7 @@ namespace LorsaFen.App.Admin
                 markup.RenderBeginTag(HtmlTextWriterTag.Span);
                 markup.AddAttribute(HtmlTextWriterAttribute.Class, "title");
                 markup.RenderBeginTag(HtmlTextWriterTag.Span);
-                markup.Write(n.Title);
+                markup.WriteEncodedText(n.Title);
                 markup.RenderEndTag();
 
                 markup.AddAttribute(HtmlTextWriterAttribute.Class, "actions");
@@ -148,7 +148,7 @@ namespace LorsaFen.App.Admin
                 markup.RenderBeginTag(HtmlTextWriterTag.Span);
                 markup.AddAttribute(HtmlTextWriterAttribute.Class, "title");
                 markup.RenderBeginTag(HtmlTextWriterTag.Span);
-                markup.Write(n.Title);
+                markup.WriteEncodedText(n.Title);
                 markup.RenderEndTag();
 
                 markup.AddAttribute(HtmlTextWriterAttribute.Class, "actions");
@@ -159,9 +159,9 @@ namespace LorsaFen.App.Admin
                 markup.RenderBeginTag(HtmlTextWriterTag.A);
                 markup.RenderEndTag();
                 
-                // Since section is already dereferenced above, it is never null here, so every
-                // child gets the "inside" control.
-                if (section != null)
+                // Only pages get the "inside" target, so other node types cannot receive children
+                // by dropping.
+                if (n is PageNode)
                 {
                     markup.AddAttribute(HtmlTextWriterAttribute.Class, "inside");
                     markup.AddAttribute(HtmlTextWriterAttribute.Href, "javascript:;");

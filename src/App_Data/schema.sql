@@ -128,6 +128,7 @@ create table gm_grants (
   applicationenddate timestamp,
   showdates boolean not null default false,
   description citext,
+  confirmationmessage text,
   createdat timestamp not null default now(),
   createdbyuserid int references cms_users,
   updatedat timestamp not null default now(),

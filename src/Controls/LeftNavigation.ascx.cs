@@ -48,7 +48,7 @@ namespace LorsaFen.App.Controls {
                 menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, parentUrl);
             else menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, GetViewNodeUrl(currentMenuTreeNode.SiteNode));
             menuMarkup.RenderBeginTag(HtmlTextWriterTag.A);
-            menuMarkup.Write(currentMenuTreeNode.SiteNode.Title);
+            menuMarkup.WriteEncodedText(currentMenuTreeNode.SiteNode.Title);
             menuMarkup.RenderEndTag();
             RenderEditMenu(currentMenuTreeNode.SiteNode, menuMarkup);
             menuMarkup.RenderEndTag();
@@ -76,7 +76,7 @@ namespace LorsaFen.App.Controls {
                         if(child.FriendlyUrl.IsNotNullOrEmpty()) menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, url);
                         else menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, GetViewNodeUrl(child));
                         menuMarkup.RenderBeginTag(HtmlTextWriterTag.A);
-                        menuMarkup.Write(child.Title);
+                        menuMarkup.WriteEncodedText(child.Title);
                         menuMarkup.RenderEndTag();
                         RenderEditMenu(child, menuMarkup);
                         menuMarkup.RenderEndTag();
@@ -88,7 +88,7 @@ namespace LorsaFen.App.Controls {
                         if(child.FriendlyUrl.IsNotNullOrEmpty()) menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, url);
                         else menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, GetViewNodeUrl(child));
                         menuMarkup.RenderBeginTag(HtmlTextWriterTag.A);
-                        menuMarkup.Write(child.Title);
+                        menuMarkup.WriteEncodedText(child.Title);
                         menuMarkup.RenderEndTag();
                         RenderEditMenu(child, menuMarkup);
                         menuMarkup.RenderEndTag();
@@ -100,7 +100,7 @@ namespace LorsaFen.App.Controls {
                 menuMarkup.RenderBeginTag(HtmlTextWriterTag.Li);
                 menuMarkup.AddAttribute(HtmlTextWriterAttribute.Href, GetViewNodeUrl(menuTreeNode.SiteNode));
                 menuMarkup.RenderBeginTag(HtmlTextWriterTag.A);
-                menuMarkup.Write(menuTreeNode.SiteNode.Title);
+                menuMarkup.WriteEncodedText(menuTreeNode.SiteNode.Title);
                 menuMarkup.RenderEndTag();
                 RenderEditMenu(menuTreeNode.SiteNode, menuMarkup);
                 menuMarkup.RenderEndTag();

@@ -63,7 +63,7 @@ namespace LorsaFen.App.Controls
 
     protected string GetNodeTitle(object node)
     {
-      return (node as Node).Title;
+      return HttpUtility.HtmlEncode((node as Node).Title);
     }
 
     protected string GetNodeUrl(object node)

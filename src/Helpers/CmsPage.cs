@@ -114,6 +114,7 @@ namespace LorsaFen.App.Helpers
 
         protected override void OnPreInit(System.EventArgs e)
         {
+            base.OnPreInit(e);
             var attributes = this.GetType().GetCustomAttributes(true);
             AuthorizeAttribute authorizeAttribute = attributes.FirstOrDefault(x => x.GetType() == typeof(AuthorizeAttribute)) as AuthorizeAttribute;
             if ((authorizeAttribute != null) && SecurityHelpers.GetLoggedInUser(Session) == null) Response.Redirect(GetWebRoot() + "/AccessError.aspx");
@@ -173,7 +174,7 @@ namespace LorsaFen.App.Helpers
                 Node heldMatch = start;
                 foreach (string fragment in fragments.Skip(1))
                 {
-                    heldMatch = sortedNodes[fragment].FirstOrDefault(m => m.NodeId == heldMatch.Parent.NodeId);
+                    heldMatch = sortedNodes[fragment].FirstOrDefault(m => heldMatch.Parent != null && m.NodeId == heldMatch.Parent.NodeId);
                     if (heldMatch == null)
                     {
                         break;

@@ -82,9 +82,9 @@ namespace LorsaFen.App.Helpers
       {
         // Strips the web root so a stored path stays valid if the site moves, e.g.
         // "/cms/img/a.png" with root "/cms" gives "/img/a.png".
-        if (UrlHelpers.GetWebRoot(request).Length > 0)
+        if (UrlHelpers.GetWebRoot(request).Length > 0 && match.Groups["IMG_SRC"].Value.StartsWith(UrlHelpers.GetWebRoot(request) + "/"))
         {
-          return match.Groups["IMG_SRC"].Value.Replace(UrlHelpers.GetWebRoot(request), "");
+          return match.Groups["IMG_SRC"].Value.Substring(UrlHelpers.GetWebRoot(request).Length);
         }
         else
         {
@@ -99,9 +99,8 @@ namespace LorsaFen.App.Helpers
         return string.Empty;
       else if (UrlHelpers.GetWebRoot(request).Length > 0)
       {
-        // Reverses ParseImagePath by putting the root back; paths kept with a leading slash come
-        // back with a doubled slash.
-        return string.Format("<img src=\"{0}/{1}\" />", UrlHelpers.GetWebRoot(request), value);
+        // Reverses ParseImagePath by putting the root back before the path's leading slash.
+        return string.Format("<img src=\"{0}/{1}\" />", UrlHelpers.GetWebRoot(request), value.TrimStart('/'));
       }
       else
       {

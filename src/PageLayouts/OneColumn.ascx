@@ -4,7 +4,7 @@
 <asp:Panel ID="pnlView" runat="server">
     <cms:PagePublishingControls ID="publishingControls" runat="server" />
     <cms:PageProtectionControls ID="protectionControls" runat="server" />
-    <h1><asp:Literal ID="titleView" runat="server" /></h1>
+    <h1><asp:Literal ID="titleView" runat="server" Mode="Encode" /></h1>
     <h2><asp:Literal ID="subtitleView" runat="server" /></h2>
     <div class="body-text"><asp:Literal ID="bodyTextView" runat="server" /></div>
 </asp:Panel>

@@ -8,7 +8,7 @@
     <cms:NodeImage ID="nodeImageView" runat="server" />
     <cms:PagePublishingControls ID="publishingControls" runat="server" />
     <cms:PageProtectionControls ID="protectionControls" runat="server" />
-    <h1><asp:Literal ID="titleView" runat="server" /></h1>
+    <h1><asp:Literal ID="titleView" runat="server" Mode="Encode" /></h1>
     <h2><asp:Literal ID="subtitleView" runat="server" /></h2>
     <div class="body-text"><asp:Literal ID="bodyTextView" runat="server" /></div>
     <div class="full-width-text"><asp:Literal ID="fullWidthTextView" runat="server" /></div>

@@ -8,7 +8,7 @@
     <cms:NodeImage ID="nodeImageView" runat="server" />
     <cms:PagePublishingControls ID="publishingControls" runat="server" />
     <cms:PageProtectionControls ID="protectionControls" runat="server" />
-    <h1><asp:Literal ID="titleView" runat="server" /></h1>
+    <h1><asp:Literal ID="titleView" runat="server" Mode="Encode" /></h1>
     <h2><asp:Literal ID="subtitleView" runat="server" /></h2>
     <div class="left-text"><asp:Literal ID="leftTextView" runat="server" /></div>
     <div class="right-text"><asp:Literal ID="rightTextView" runat="server" /></div>

@@ -82,6 +82,9 @@ namespace LorsaFen.App.Tests
         {
             var page = AddTwoColumnPage(1, "btnSavePage");
             Assert.Contains("This version is not published.", editor.Html);
+            var unpublished = new Site().Get("/Default.aspx?node_id=" + page); // saved live, nothing published yet
+            Assert.Contains("<h1>Added " + key + "</h1>", unpublished);
+            Assert.DoesNotContain("left " + key, unpublished);
 
             editor.PostBack("publishButton");
 

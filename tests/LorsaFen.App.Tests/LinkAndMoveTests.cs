@@ -41,9 +41,9 @@ namespace LorsaFen.App.Tests
         {
             var editor = new Site();
             editor.LogIn();
-            var parent = Db.Page(1, "One Column", "Move parent " + key);
+            var parent = Db.Page(1, "One Column", "Move parent & " + key);
             var a = Db.Page(parent, "One Column", "A " + key);
-            var b = Db.Page(parent, "One Column", "B " + key);
+            var b = Db.Page(parent, "One Column", "B & " + key);
             var c = Db.Page(parent, "One Column", "C " + key);
             var other = Db.Page(1, "One Column", "Other " + key);
             var d = Db.Page(other, "One Column", "D " + key);
@@ -58,6 +58,8 @@ namespace LorsaFen.App.Tests
             Move(editor, "{\"moveNodeId\":" + b + ",\"insideNodeId\":" + other + "}");
             Assert.Equal(new[] { c, d, a }, Order(editor, parent, a, c, d));
             Assert.Equal(other, Db.Scalar("select parentnodeid from cms_nodes where nodeid = $1", b));
+            Assert.Contains(">Move parent &amp; " + key + "<", editor.Html); // titles are encoded on the Move page
+            Assert.Contains(">B &amp; " + key + "<", editor.Html);
             var navigation = new Site().Get("/");
             Assert.True(navigation.IndexOf(">C " + key) < navigation.IndexOf(">D " + key));
             Assert.True(navigation.IndexOf(">D " + key) < navigation.IndexOf(">A " + key));

@@ -29,8 +29,8 @@ namespace LorsaFen.App.Tests
         public void EachLayoutShowsItsTextRegions(string layout, bool hasMenu, params string[] regions)
         {
             var key = Guid.NewGuid().ToString("N").Substring(0, 8);
-            var section = Db.Page(1, "One Column", "Section " + key);
-            var sibling = Db.Page(section, "One Column", "Sibling " + key);
+            var section = Db.Page(1, "One Column", "Section & " + key);
+            var sibling = Db.Page(section, "One Column", "Sibling & " + key);
             var texts = Array.ConvertAll(regions, r => r + ": <p>" + r + " of " + key + "</p>");
             var page = Db.Page(section, layout, "Page " + key, null, true, texts);
 
@@ -43,7 +43,8 @@ namespace LorsaFen.App.Tests
             var leftNavigation = html.IndexOf("class=\"left-navigation\"");
             Assert.Equal(hasMenu, leftNavigation >= 0);
             if (hasMenu)
-                Assert.Contains(">Sibling " + key + "</a>", html.Substring(leftNavigation));
+                Assert.Contains(">Sibling &amp; " + key + "</a>", html.Substring(leftNavigation));
+            Assert.DoesNotContain("Section & " + key, html); // titles are encoded in both navigations
         }
 
         [Fact]
@@ -51,9 +52,9 @@ namespace LorsaFen.App.Tests
         {
             var key = Guid.NewGuid().ToString("N").Substring(0, 8);
             var parent = Db.Page(1, "One Column", "Parent " + key, "parent-" + key);
-            Db.Page(parent, "One Column", "Child " + key, "child-" + key);
+            Db.Page(parent, "One Column", "Child & " + key, "child-" + key);
 
-            Assert.Contains("<h1>Child " + key + "</h1>", new Site().Get("/parent-" + key + "/child-" + key));
+            Assert.Contains("<h1>Child &amp; " + key + "</h1>", new Site().Get("/parent-" + key + "/child-" + key));
             Assert.Contains("<h1>Welcome to LorsaFen</h1>", new Site().Get("/no-such-page-" + key));
         }
 

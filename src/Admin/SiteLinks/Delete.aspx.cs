@@ -17,7 +17,7 @@ namespace LorsaFen.App.Admin.SiteLinks {
         }
 
         protected override void OnLoad(EventArgs e) {
-            lblSectionTitle.Text = _linkToDelete.Title;
+            lblSectionTitle.Text = System.Web.HttpUtility.HtmlEncode(_linkToDelete.Title);
         }
 
         protected void btnYes_Click(object sender, EventArgs e) {

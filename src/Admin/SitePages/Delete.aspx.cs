@@ -27,7 +27,7 @@ namespace LorsaFen.App.Admin.SitePages
       
     protected override void OnLoad(EventArgs e)
     {
-      lblPageTitle.Text = _pageToDelete.Title;
+      lblPageTitle.Text = HttpUtility.HtmlEncode(_pageToDelete.Title);
     }
 
     protected void btnYes_Click(object sender, EventArgs e)

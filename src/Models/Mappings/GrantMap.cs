@@ -17,6 +17,7 @@ namespace LorsaFen.App.Models.Mappings
             Map(x => x.ApplicationEndDate);
             Map(x => x.ShowDates);
             Map(x => x.Description);
+            Map(x => x.ConfirmationMessage);
             Map(x => x.CreatedAt);
             References(x => x.CreatedBy).Column("CreatedByUserId");
             Map(x => x.UpdatedAt);
