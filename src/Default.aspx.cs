@@ -62,7 +62,8 @@ namespace LorsaFen.App
 				ctl.Title = _currentPage.Title;
 				ctl.Subtitle = _currentPage.Subtitle;
 				// A page saved live but never published has no version for visitors, so no texts.
-				if (VisibleVersion() != null) ctl.LoadTextFragments(VisibleVersion().TextFragments.ToList());
+				var version = VisibleVersion();
+				if (version != null) ctl.LoadTextFragments(version.TextFragments.ToList());
 
 				phPageLayoutControlView.Controls.Add(ctl as Control);
 			}
